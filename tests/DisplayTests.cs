@@ -50,6 +50,7 @@ public class DisplayTests : SceneTest
         Assert.InRange((Field<int>(display, "frozenPoint") - minute + 60) % 60, 30, 44);
 
         Do("tap 480 100");
+        Run(0.02f);
         Assert.Equal(quote, Text("DialogueTextBox"));
         Assert.False(Shown("Time24"));
         Do("tap 480 400");

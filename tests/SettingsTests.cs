@@ -24,6 +24,11 @@ public class SettingsTests : SceneTest
         Assert.Equal("SETTING", Text("SettingText"));
         Assert.True(Lit("EnOnIcon"));
         Assert.False(Lit("CnOnIcon"));
+
+        Environment.SetEnvironmentVariable("LC_ALL", "en_US.UTF-8");
+        Do("click SettingButton", "click LanguagePanelBot", "click SetAllWordsToChinese");
+        Restart();
+        Assert.Equal("设置", Text("SettingText"));
     }
 
     [Theory]
@@ -119,6 +124,7 @@ public class SettingsTests : SceneTest
     {
         Start();
         Assert.True(Shown("TipsMenuUIContent"));
+        Assert.False(Get<Animator>("TipsMenuUI").enabled);
         Restart();
         Assert.True(Shown("TipsMenuUIContent"));
 
@@ -142,6 +148,7 @@ public class SettingsTests : SceneTest
         Do("click SettingButton");
         Assert.True(Shown("ClockContent"));
         Assert.False(Shown("ClockPanelBot"));
+        Assert.False(Shown("FishContent"));
         Do("click FishPanelBot");
         Assert.True(Shown("FishContent"));
         Assert.True(Shown("FishPanelTop"));

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
 using UnityEngine.UI;
@@ -61,12 +63,15 @@ public class TankTests : SceneTest
         Assert.DoesNotContain(crabs, c => c.activeSelf);
         var manager = Get<Manager_Crab>("Manager_Crab");
 
-        SetField(manager, "frozenMinute", DateTime.Now.Minute);
-        Run(0.02f);
-        GameObject first = Assert.Single(crabs, c => c.activeSelf);
-        SetField(manager, "frozenMinute", DateTime.Now.Minute);
-        Run(0.02f);
-        Assert.NotSame(first, Assert.Single(crabs, c => c.activeSelf));
+        GameObject shown = null;
+        for (int i = 0; i < 20; i++)
+        {
+            SetField(manager, "frozenMinute", DateTime.Now.Minute);
+            Run(0.02f);
+            GameObject next = Assert.Single(crabs, c => c.activeSelf);
+            Assert.NotSame(shown, next);
+            shown = next;
+        }
     }
 
     [Fact]
@@ -159,14 +164,31 @@ public class TankTests : SceneTest
         Assert.True(Host.HasQuit);
     }
 
+    [DllImport("libc")]
+    private static extern int dup(int fd);
+
+    [DllImport("libc")]
+    private static extern int dup2(int fd, int fd2);
+
     [Fact]
     public void OnMacTheWindowButtonsAlsoCallTheTitleBarPlugIn()
     {
         Start("mac");
-        Do("click SettingButton", "click DisplayPanelBot", "click SetLargeWindow");
-        Assert.Equal(1920, Screen.width);
-        Do("click SetSmallWindow");
-        Assert.Equal(640, Screen.width);
+        Do("click SettingButton", "click DisplayPanelBot");
+        string printed = Path.GetTempFileName();
+        int standardOutput = dup(1);
+        using (FileStream file = File.OpenWrite(printed))
+        {
+            // The plug-in prints to the process's standard output: catch it in a file.
+            dup2((int)file.SafeFileHandle.DangerousGetHandle(), 1);
+            Do("click SetLargeWindow");
+            Assert.Equal(1920, Screen.width);
+            Do("click SetSmallWindow");
+            Assert.Equal(640, Screen.width);
+            dup2(standardOutput, 1);
+        }
+        Assert.Equal("title bar hidden\ntitle bar shown\n", File.ReadAllText(printed));
+        File.Delete(printed);
     }
 
     [Fact]
