@@ -236,11 +236,12 @@ public class CrabControl_old : MonoBehaviour
     // do shocked move
     private void DoShockedMove()
     {
-        // A tap wipes the freeze flag, and UnDoFrozen then clears timer and period only if the
-        // period has already passed.
+        // A tap ends the freeze as if its period had passed, so UnDoFrozen clears timer and period
+        // and the next freeze counts from zero.
         if(isFrozen)
         {
             isFrozen = false;
+            timer = frozenPeriod;
             UnDoFrozen();
         }
         PickDestinationAfterShocked();
@@ -576,8 +577,8 @@ public class CrabControl_old : MonoBehaviour
     private void PickFrozen()
     {
         int rdValue = Random.Range(0, 100);
-        // Uses <=, so frozenProb 30 freezes on 31 of the 100 values.
-        if(rdValue <= frozenProb)
+        // Freezes with frozenProb percent odds, as PickRandom picks.
+        if(rdValue < frozenProb)
         {
             this.isFrozen = true;
         }else

@@ -135,12 +135,13 @@ public class Manager_Light : MonoBehaviour
     #region 夜晚日光切换计算函数
 
     /// <summary>
-    /// Every target is checked with ==, which only succeeds on the exact values Mathf.Lerp returns
-    /// once its t is clamped at 1.
+    /// The night global light is checked within 0.001, as 0.7 + (0.1 - 0.7) lands just off 0.1f;
+    /// every other target is checked with ==, which only succeeds on the exact values Mathf.Lerp
+    /// returns once its t is clamped at 1.
     /// </summary>
     private bool NightLightChangeFinish(float currentRGBValue)
     {
-        return lightGlobal.intensity == 0.1f && StoneLayerLight.intensity == 0.8f &&
+        return Mathf.Abs(lightGlobal.intensity - 0.1f) <= 0.001f && StoneLayerLight.intensity == 0.8f &&
                FishLayerLight.intensity == 0.3f && currentRGBValue == nightLightRGB;
     }
 

@@ -25,7 +25,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             DisplayManagerData data = binaryFormatter.Deserialize(fileStream) as DisplayManagerData;
             fileStream.Close();
@@ -57,7 +57,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             LanguageManagerData data = binaryFormatter.Deserialize(fileStream) as LanguageManagerData;
             fileStream.Close();
@@ -90,7 +90,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             WindowManagerData data = binaryFormatter.Deserialize(fileStream) as WindowManagerData;
             fileStream.Close();
@@ -123,7 +123,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             FishManagerData data = binaryFormatter.Deserialize(fileStream) as FishManagerData;
             fileStream.Close();
@@ -156,7 +156,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             SoundManagerData data = binaryFormatter.Deserialize(fileStream) as SoundManagerData;
             fileStream.Close();
@@ -190,7 +190,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             SettingManagerData data = binaryFormatter.Deserialize(fileStream) as SettingManagerData;
             fileStream.Close();
@@ -224,7 +224,7 @@ public class SaveSystem
         if (File.Exists(path))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = new FileStream(path, FileMode.Open);
+            using FileStream fileStream = new FileStream(path, FileMode.Open);
 
             ClockManagerData data = binaryFormatter.Deserialize(fileStream) as ClockManagerData;
             fileStream.Close();
