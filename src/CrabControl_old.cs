@@ -78,7 +78,7 @@ public class CrabControl_old : MonoBehaviour
     {
         // The sorting layer is read here, before PickInitPosition overwrites it, to pick the lower
         // y bound.
-        var sortingLayerName = ((Component)fish).GetComponent<SpriteRenderer>();
+        var sortingLayerName = fish.GetComponent<SpriteRenderer>();
         var initHeigh = -2.4f;
         if(sortingLayerName.GetComponent<Renderer>().sortingLayerName == "GreyFish" || sortingLayerName.GetComponent<Renderer>().sortingLayerName == "SnowFish" || sortingLayerName.GetComponent<Renderer>().sortingLayerName == "PurpleFish")
         {
@@ -134,20 +134,20 @@ public class CrabControl_old : MonoBehaviour
     private void PickInitPosition()
     {
         var yPos = 0f;
-        var layerSelector = (Random.Range(0, 3)); // randomly pick layer to init the fish
+        var layerSelector = Random.Range(0, 3); // randomly pick layer to init the fish
         switch(layerSelector)
         {
             case 0:
                 yPos = seaWeed2_Y;
-                ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed2";
+                fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                 break;
             case 1:
                 yPos = seaWeed1_Y;
-                ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed1";
+                fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
                 break;
             case 2:
                 yPos = seaWeed0_Y;
-                ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed0";
+                fish.GetComponent<Renderer>().sortingLayerName = "Seaweed0";
                 break;
         }
         if(yPos == seaWeed1_Y)
@@ -458,15 +458,15 @@ public class CrabControl_old : MonoBehaviour
             {
                 case 2:
                     targetPos = new Vector3(3.18f, seaWeed2_Y, 0f);
-                    ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed2";
+                    fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                     break;
                 case 3:
                     targetPos = new Vector3(1f, seaWeed0_Y, 0f);
-                    ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed0";
+                    fish.GetComponent<Renderer>().sortingLayerName = "Seaweed0";
                     break;
                 case 4:
                     targetPos = new Vector3(-2.07f, seaWeed2_Y, 0f);
-                    ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed2";
+                    fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                     break;
                 default:
                     break;
@@ -474,17 +474,17 @@ public class CrabControl_old : MonoBehaviour
         }
         else if(dist2 <= 0.001f) // go to level seawweed1_Y
         {
-            ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed1";
+            fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = new Vector3(2.13f, seaWeed1_Y, 0f);
         }
         else if(dist3 <= 0.001f) // go to level seawweed1_Y
         {
-            ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed1";
+            fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = new Vector3(2.13f, seaWeed1_Y, 0f);
         }
         else if(dist4 <= 0.001f) // go to level seawweed1_Y
         {
-            ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed1";
+            fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = new Vector3(2.13f, seaWeed1_Y, 0f);
         }
         else if(dist5 <= 0.001f) // go to level seaweed2_Y
@@ -495,11 +495,11 @@ public class CrabControl_old : MonoBehaviour
             {
                 case 6:
                     targetPos = new Vector3(-4.20f, seaWeed2_Y, 0f);
-                    ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed2";
+                    fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                     break;
                 case 7:
                     targetPos = new Vector3(-6.38f, seaWeed0_Y, 0f);
-                    ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed0";
+                    fish.GetComponent<Renderer>().sortingLayerName = "Seaweed0";
                     break;
                 default:
                     break;
@@ -507,12 +507,12 @@ public class CrabControl_old : MonoBehaviour
         }
         else if(dist6 <= 0.001f) // go to level seawweed1_Y
         {
-            ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed1";
+            fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = new Vector3(-5.25f, seaWeed1_Y, 0f);
         }
         else if(dist7 <= 0.001f) // go to level seawweed1_Y
         {
-            ((Component)fish).GetComponent<Renderer>().sortingLayerName = "Seaweed1";
+            fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = new Vector3(-5.25f, seaWeed1_Y, 0f);
         }
         else 

@@ -82,13 +82,13 @@ public class Manager_Light : MonoBehaviour
                 // fixed-step time.
                 currentTime += Time.deltaTime;
 
-                float stoneLightIntensity = Mathf.Lerp(0f, 0.8f, (currentTime) / lightChangePeriod);
-                float fishLightIntensity = Mathf.Lerp(0f, 0.3f, (currentTime) / lightChangePeriod);
+                float stoneLightIntensity = Mathf.Lerp(0f, 0.8f, currentTime / lightChangePeriod);
+                float fishLightIntensity = Mathf.Lerp(0f, 0.3f, currentTime / lightChangePeriod);
                 StoneLayerLight.intensity = stoneLightIntensity;
                 FishLayerLight.intensity = fishLightIntensity;
 
-                lightGlobal.intensity = Mathf.Lerp(0.7f, 0.1f, (currentTime) / lightChangePeriod);
-                float grassBackgroundRGB = Mathf.Lerp(dayLightRGB, nightLightRGB, (currentTime) / lightChangePeriod);
+                lightGlobal.intensity = Mathf.Lerp(0.7f, 0.1f, currentTime / lightChangePeriod);
+                float grassBackgroundRGB = Mathf.Lerp(dayLightRGB, nightLightRGB, currentTime / lightChangePeriod);
                 grassSprite.color = new Color(grassBackgroundRGB, grassBackgroundRGB, grassBackgroundRGB, 1f);
 
                 // Exact float equality only holds once the lerp clamps at t >= 1, so the
@@ -110,14 +110,14 @@ public class Manager_Light : MonoBehaviour
             {
                 currentTime += Time.deltaTime;
 
-                float stoneLightIntensity = Mathf.Lerp(0.8f, 0f, (currentTime) / lightChangePeriod);
-                float fishLightIntensity = Mathf.Lerp(0.3f, 0f, (currentTime) / lightChangePeriod);
+                float stoneLightIntensity = Mathf.Lerp(0.8f, 0f, currentTime / lightChangePeriod);
+                float fishLightIntensity = Mathf.Lerp(0.3f, 0f, currentTime / lightChangePeriod);
                 StoneLayerLight.intensity = stoneLightIntensity;
                 FishLayerLight.intensity = fishLightIntensity;
 
-                lightGlobal.intensity = Mathf.Lerp(0.1f, 0.7f, (currentTime) / lightChangePeriod);
+                lightGlobal.intensity = Mathf.Lerp(0.1f, 0.7f, currentTime / lightChangePeriod);
 
-                float grassBackgroundRGB = Mathf.Lerp(nightLightRGB, dayLightRGB, (currentTime) / lightChangePeriod);
+                float grassBackgroundRGB = Mathf.Lerp(nightLightRGB, dayLightRGB, currentTime / lightChangePeriod);
                 grassSprite.color = new Color(grassBackgroundRGB, grassBackgroundRGB, grassBackgroundRGB, 1f);
 
                 if (DayLightChangeFinish(grassBackgroundRGB))

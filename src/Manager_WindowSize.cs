@@ -190,8 +190,8 @@ public class Manager_WindowSize : MonoBehaviour
         isSmallWindow = false;
         isMediumWindow = false;
         isLargeWindow = true;
-        Screen.SetResolution((int)(playerScreenWidth),
-            (int)(playerScreenHeight), FullScreenMode.FullScreenWindow);
+        Screen.SetResolution((int)playerScreenWidth,
+            (int)playerScreenHeight, FullScreenMode.FullScreenWindow);
         UpdateButtonIcon();
         Save();
     }

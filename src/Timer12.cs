@@ -153,7 +153,7 @@ public class Timer12 : MonoBehaviour
         int weekDay = (int)currentTime.DayOfWeek;
         string hourString = hour12.ToString();
         bool isAM = hour < 12;
-        string minuteString = (minute).ToString();
+        string minuteString = minute.ToString();
         string secondString = "";
 
         if (second < 10)
