@@ -364,10 +364,10 @@ public class CrabControl_old : MonoBehaviour
                 switch(rdValue)
                 {
                     case 0:
-                        targetPos.x = -6.38f;
+                        targetPos.x = point7.x;
                         break;
                     case 1:
-                        targetPos.x = 1f;
+                        targetPos.x = point3.x;
                         break;
                     default:
                         break;
@@ -388,10 +388,10 @@ public class CrabControl_old : MonoBehaviour
                 switch(rdValue)
                 {
                     case 0:
-                        targetPos.x = -5.25f;
+                        targetPos.x = point5.x;
                         break;
                     case 1:
-                        targetPos.x = 2.13f;
+                        targetPos.x = point1.x;
                         break;
                     default:
                         break;
@@ -413,13 +413,13 @@ public class CrabControl_old : MonoBehaviour
                 switch(rdValue)
                 {
                     case 0:
-                        targetPos.x = -4.20f;
+                        targetPos.x = point6.x;
                         break;
                     case 1:
-                        targetPos.x = -2.07f;
+                        targetPos.x = point4.x;
                         break;
                     case 2:
-                        targetPos.x = 3.18f;
+                        targetPos.x = point2.x;
                         break;
                     default:
                         break;
@@ -457,15 +457,15 @@ public class CrabControl_old : MonoBehaviour
             switch(xPos)
             {
                 case 2:
-                    targetPos = new Vector3(3.18f, seaWeed2_Y, 0f);
+                    targetPos = point2;
                     fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                     break;
                 case 3:
-                    targetPos = new Vector3(1f, seaWeed0_Y, 0f);
+                    targetPos = point3;
                     fish.GetComponent<Renderer>().sortingLayerName = "Seaweed0";
                     break;
                 case 4:
-                    targetPos = new Vector3(-2.07f, seaWeed2_Y, 0f);
+                    targetPos = point4;
                     fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                     break;
                 default:
@@ -475,17 +475,17 @@ public class CrabControl_old : MonoBehaviour
         else if(dist2 <= 0.001f) // go to level seawweed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
-            targetPos = new Vector3(2.13f, seaWeed1_Y, 0f);
+            targetPos = point1;
         }
         else if(dist3 <= 0.001f) // go to level seawweed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
-            targetPos = new Vector3(2.13f, seaWeed1_Y, 0f);
+            targetPos = point1;
         }
         else if(dist4 <= 0.001f) // go to level seawweed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
-            targetPos = new Vector3(2.13f, seaWeed1_Y, 0f);
+            targetPos = point1;
         }
         else if(dist5 <= 0.001f) // go to level seaweed2_Y
         {
@@ -494,11 +494,11 @@ public class CrabControl_old : MonoBehaviour
             switch(xPos)
             {
                 case 6:
-                    targetPos = new Vector3(-4.20f, seaWeed2_Y, 0f);
+                    targetPos = point6;
                     fish.GetComponent<Renderer>().sortingLayerName = "Seaweed2";
                     break;
                 case 7:
-                    targetPos = new Vector3(-6.38f, seaWeed0_Y, 0f);
+                    targetPos = point7;
                     fish.GetComponent<Renderer>().sortingLayerName = "Seaweed0";
                     break;
                 default:
@@ -508,12 +508,12 @@ public class CrabControl_old : MonoBehaviour
         else if(dist6 <= 0.001f) // go to level seawweed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
-            targetPos = new Vector3(-5.25f, seaWeed1_Y, 0f);
+            targetPos = point5;
         }
         else if(dist7 <= 0.001f) // go to level seawweed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
-            targetPos = new Vector3(-5.25f, seaWeed1_Y, 0f);
+            targetPos = point5;
         }
         else 
         {

@@ -9,8 +9,8 @@ public class Manager_Deployment : MonoBehaviour
 
     private void Start()
     {
-        // -1 equals SleepTimeout.NeverSleep, keeping the display awake while running.
-        Screen.sleepTimeout = -1;
+        // Keeps the display awake while running.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     private Vector2 _deltaValue = Vector2.zero;

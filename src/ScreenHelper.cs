@@ -10,13 +10,13 @@ public static class ScreenHelper
     // Height visible within Camera.
     public static float screenHeight = orthographicSize * 2f;
     // Visible width within Camera
-    public static float screenWidth = orthographicSize * 2f * Screen.width / Screen.height;
+    public static float screenWidth = screenHeight * Screen.width / Screen.height;
     // the original 16:9 ratio in Editor will always remain.
     public static float ratio_16_9 = (16f/9);
     // base height for 16:9 aspect ratio
     public static float originHeight = 10f;
     // base width for 16:9 aspect ratio
-    public static float originWidth = 10f * ScreenHelper.ratio_16_9; //17.78
+    public static float originWidth = originHeight * ratio_16_9; //17.78
 
     // Returns the  height visible within Camera.
     public static float GetScreenHight()

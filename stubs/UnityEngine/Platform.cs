@@ -15,6 +15,11 @@ namespace UnityEngine
 
     public enum KeyCode { Escape = 27, Space = 32 }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public struct DisplayInfo
     {
         public int width;
