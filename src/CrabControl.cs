@@ -15,7 +15,7 @@ public class CrabControl : MonoBehaviour
     private float shockDetectDistance;
     private float swimSpeed;
     private Vector3 startPos; 
-    private Vector3 clikedPos; 
+    private Vector3 clickedPos; 
     private Vector3 targetPos;
     private Vector3 initPos;
     private Vector3 endPos;
@@ -71,12 +71,12 @@ public class CrabControl : MonoBehaviour
             // dart; the early return also skips movement for that frame.
             startPos = fish.position;
             // get click point
-            clikedPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            clickedPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Vector3 v1 = fish.position;
             shockTimer = 0;
             v1.z = 0;
-            clikedPos.z = 0;
-            if(Vector3.Distance(v1, clikedPos) <= shockDetectDistance)
+            clickedPos.z = 0;
+            if(Vector3.Distance(v1, clickedPos) <= shockDetectDistance)
             {
                 isShocked = true;
                 targetPos = initPos;

@@ -56,7 +56,7 @@ public class CrabControl_old : MonoBehaviour
     private Vector3[] targetPoints;
     private float shockDetectDistance;
     private Vector3 startPos; 
-    private Vector3 clikedPos; 
+    private Vector3 clickedPos; 
     private bool isShocked;
     private float shockTimer;
     [SerializeField]
@@ -78,23 +78,23 @@ public class CrabControl_old : MonoBehaviour
     {
         // The sorting layer is read here, before PickInitPosition overwrites it, to pick the lower
         // y bound.
-        var sortingLayerName = fish.GetComponent<SpriteRenderer>();
-        var initHeigh = -2.4f;
-        if(sortingLayerName.GetComponent<Renderer>().sortingLayerName == "GreyFish" || sortingLayerName.GetComponent<Renderer>().sortingLayerName == "SnowFish" || sortingLayerName.GetComponent<Renderer>().sortingLayerName == "PurpleFish")
+        var spriteRenderer = fish.GetComponent<SpriteRenderer>();
+        var initHeight = -2.4f;
+        if(spriteRenderer.GetComponent<Renderer>().sortingLayerName == "GreyFish" || spriteRenderer.GetComponent<Renderer>().sortingLayerName == "SnowFish" || spriteRenderer.GetComponent<Renderer>().sortingLayerName == "PurpleFish")
         {
-            initHeigh = -2.4f;
+            initHeight = -2.4f;
         }
-        if(sortingLayerName.GetComponent<Renderer>().sortingLayerName == "OrangeFish" || sortingLayerName.GetComponent<Renderer>().sortingLayerName == "GoldFish" || sortingLayerName.GetComponent<Renderer>().sortingLayerName == "Cranberry")
+        if(spriteRenderer.GetComponent<Renderer>().sortingLayerName == "OrangeFish" || spriteRenderer.GetComponent<Renderer>().sortingLayerName == "GoldFish" || spriteRenderer.GetComponent<Renderer>().sortingLayerName == "Cranberry")
         {
-            initHeigh = -3.2f;
+            initHeight = -3.2f;
         }
-        var offset = ScreenHelper.GetScreenHight() * 0.08f;
+        var offset = ScreenHelper.GetScreenHeight() * 0.08f;
         minX = -1 * (ScreenHelper.GetScreenWidth() / 2) + offset;
         maxX = ScreenHelper.GetScreenWidth() / 2 - offset;
-        // initHeigh is a fraction of screen height in tenths, e.g. -2.4 gives minY at -0.24 of the
+        // initHeight is a fraction of screen height in tenths, e.g. -2.4 gives minY at -0.24 of the
         // height.
-        minY = ScreenHelper.GetScreenHight() * (initHeigh / 10);
-        maxY = ScreenHelper.GetScreenHight() / 2 - offset;
+        minY = ScreenHelper.GetScreenHeight() * (initHeight / 10);
+        maxY = ScreenHelper.GetScreenHeight() / 2 - offset;
         xSlopeRange = ScreenHelper.GetXSlopeRange();
         ySlopeRange = ScreenHelper.GetYSlopeRange();
         x_shocked_max_slope_range = ScreenHelper.GetXCrabShockedMaxSlopeRange();
@@ -154,7 +154,7 @@ public class CrabControl_old : MonoBehaviour
                  {
                      // Row 1 gets a much larger right margin than the 0.08 used for the other
                      // rows, so crabs there stop further from the right edge.
-                     var layerOffset = ScreenHelper.GetScreenHight() * 0.33633295f;
+                     var layerOffset = ScreenHelper.GetScreenHeight() * 0.33633295f;
                      maxX = ScreenHelper.GetScreenWidth() / 2 - layerOffset;
                  }
         fish.position = new Vector3(Random.Range(minX, maxX), yPos, 0f);
@@ -183,13 +183,13 @@ public class CrabControl_old : MonoBehaviour
         {
             startPos = fish.position;
             // get click point
-            clikedPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            clickedPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Vector3 v1 = fish.position;
             shockTimer = 0;
             v1.z = 0;
-            clikedPos.z = 0;
+            clickedPos.z = 0;
             // Only x and y count toward the tap distance; z is zeroed on both points.
-            if(Vector3.Distance(v1, clikedPos) <= shockDetectDistance)
+            if(Vector3.Distance(v1, clickedPos) <= shockDetectDistance)
             {
                 isShocked = true;
                 DoShockedMove();
@@ -273,12 +273,12 @@ public class CrabControl_old : MonoBehaviour
         var isRight = Random.Range(0,2) == 1;
         if(fish.position.y == seaWeed1_Y)
         {
-            var layerOffset = ScreenHelper.GetScreenHight() * 0.33633295f;
+            var layerOffset = ScreenHelper.GetScreenHeight() * 0.33633295f;
             maxX = ScreenHelper.GetScreenWidth() / 2 - layerOffset;
         }
         else 
         {
-            var offset = ScreenHelper.GetScreenHight() * 0.08f;
+            var offset = ScreenHelper.GetScreenHeight() * 0.08f;
             maxX = ScreenHelper.GetScreenWidth() / 2 - offset;
         }
         Debug.Log("PickDestinationAfterShocked [" + x_shocked_max_slope_range.ToString() + ", " + x_shocked_min_slope_range.ToString() + "]");
@@ -450,7 +450,7 @@ public class CrabControl_old : MonoBehaviour
         var dist5 = Mathf.Abs(Vector3.Distance(fish.position, point5));
         var dist6 = Mathf.Abs(Vector3.Distance(fish.position, point6));
         var dist7 = Mathf.Abs(Vector3.Distance(fish.position, point7));
-        if(dist1 <= 0.001f) // go to level seawweed2_Y
+        if(dist1 <= 0.001f) // go to level seaWeed2_Y
         {
             // Int range excludes the top, so cases 2 to 4 are all reached and default never is.
             var xPos = Random.Range(2,5);
@@ -472,22 +472,22 @@ public class CrabControl_old : MonoBehaviour
                     break;
             }
         }
-        else if(dist2 <= 0.001f) // go to level seawweed1_Y
+        else if(dist2 <= 0.001f) // go to level seaWeed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = point1;
         }
-        else if(dist3 <= 0.001f) // go to level seawweed1_Y
+        else if(dist3 <= 0.001f) // go to level seaWeed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = point1;
         }
-        else if(dist4 <= 0.001f) // go to level seawweed1_Y
+        else if(dist4 <= 0.001f) // go to level seaWeed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = point1;
         }
-        else if(dist5 <= 0.001f) // go to level seaweed2_Y
+        else if(dist5 <= 0.001f) // go to level seaWeed2_Y
         {
             // Gives only 6 or 7.
             var xPos = Random.Range(6,8);
@@ -505,12 +505,12 @@ public class CrabControl_old : MonoBehaviour
                     break;
             }
         }
-        else if(dist6 <= 0.001f) // go to level seawweed1_Y
+        else if(dist6 <= 0.001f) // go to level seaWeed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = point5;
         }
-        else if(dist7 <= 0.001f) // go to level seawweed1_Y
+        else if(dist7 <= 0.001f) // go to level seaWeed1_Y
         {
             fish.GetComponent<Renderer>().sortingLayerName = "Seaweed1";
             targetPos = point5;
@@ -531,12 +531,12 @@ public class CrabControl_old : MonoBehaviour
         var isRight = Random.Range(0,2) == 1;
         if(fish.position.y == seaWeed1_Y)
         {
-            var layerOffset = ScreenHelper.GetScreenHight() * 0.33633295f;
+            var layerOffset = ScreenHelper.GetScreenHeight() * 0.33633295f;
             maxX = ScreenHelper.GetScreenWidth() / 2 - layerOffset;
         }
         else 
         {
-            var offset = ScreenHelper.GetScreenHight() * 0.08f;
+            var offset = ScreenHelper.GetScreenHeight() * 0.08f;
             maxX = ScreenHelper.GetScreenWidth() / 2 - offset;
         }
         if(isRight) // go to right

@@ -20,7 +20,7 @@ public static class DialoguesOnly
     /// <summary>
     /// Scratch slot for the swaps in Shuffle; it holds no state between calls.
     /// </summary>
-    static string tempGO;
+    static string temp;
     /// <summary>
     /// Runs once, before the first member is used. The lists must be filled before Shuffle, because
     /// Shuffle copies from them.
@@ -44,18 +44,18 @@ public static class DialoguesOnly
             // The integer overload's upper bound is exclusive, so random is 0..Length-1. It may
             // equal i, which swaps an entry with itself.
             int random = Random.Range(0, cn_memes_arr.Length);
-            tempGO = cn_memes_arr[random];
+            temp = cn_memes_arr[random];
             cn_memes_arr[random] = cn_memes_arr[i];
-            cn_memes_arr[i] = tempGO;
+            cn_memes_arr[i] = temp;
         }
 
         en_memes_arr = en_memes.ToArray();
         for (int i = 0; i < en_memes_arr.Length; i++)
         {
             int random = Random.Range(0, en_memes_arr.Length);
-            tempGO = en_memes_arr[random];
+            temp = en_memes_arr[random];
             en_memes_arr[random] = en_memes_arr[i];
-            en_memes_arr[i] = tempGO;
+            en_memes_arr[i] = temp;
         }
     }
     /// <summary>
@@ -292,24 +292,24 @@ public static class DialoguesOnly
     /// </summary>
     public static string PickChineseWord()
     {
-        string sentance = cn_memes_arr[index_cn];
+        string sentence = cn_memes_arr[index_cn];
         index_cn++;
         // Wraps after the last entry. With 3 entries the cursor runs 0, 1, 2, 0.
         if(index_cn > cn_memes_arr.Length - 1)
         {
             index_cn = 0;
         }
-        return constructLine(sentance);
+        return constructLine(sentence);
     }
     public static string PickEnglishWord()
     {
-        string sentance = en_memes_arr[index_en];
+        string sentence = en_memes_arr[index_en];
         index_en++;
         if(index_en > en_memes_arr.Length - 1)
         {
             index_en = 0;
         }
-        return constructLine(sentance);
+        return constructLine(sentence);
     }
     /// <summary>
     /// Same as PickChineseWord, but over the unshuffled list order. It copies the list on every
@@ -318,24 +318,24 @@ public static class DialoguesOnly
     public static string TestChineseWord()
     {
         string[] l = cn_memes.ToArray();
-        string sentance = l[index_cn];
+        string sentence = l[index_cn];
         index_cn++;
         if(index_cn > l.Length - 1)
         {
             index_cn = 0;
         }
-        return constructLine(sentance);
+        return constructLine(sentence);
     }
     public static string TestEnglishWord()
     {
         string[] l = en_memes.ToArray();
-        string sentance = l[index_en];
+        string sentence = l[index_en];
         index_en++;
         if(index_en > l.Length - 1)
         {
             index_en = 0;
         }
-        return constructLine(sentance);
+        return constructLine(sentence);
     }
     /// <summary>
     /// Splits on '-' and rejoins with " - ". "Stay Hungry, Stay Foolish.-Steve Jobs" becomes "Stay

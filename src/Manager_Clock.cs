@@ -117,11 +117,11 @@ public class Manager_Clock : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        SaveSystem.SaveClockMAnager(this);
+        SaveSystem.SaveClockManager(this);
     }
 
     private void Save()
     {
-        SaveSystem.SaveClockMAnager(this);
+        SaveSystem.SaveClockManager(this);
     }
 }

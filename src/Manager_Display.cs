@@ -376,7 +376,7 @@ public class Manager_Display : MonoBehaviour
         }
         else
         {
-            // This branch should never be called if weights lists are initialized with items.
+            // This branch should never be called if the quote lists are initialized with items.
             return "\"Yesterday you said tomorrow.\"";
         }
     }
@@ -394,7 +394,7 @@ public class Manager_Display : MonoBehaviour
         }
         else
         {
-            // This branch should never be called if weights lists are initialized with items.
+            // This branch should never be called if the quote lists are initialized with items.
             return "\"Yesterday you said tomorrow.\"";
         }
     }

@@ -203,7 +203,7 @@ public class SaveSystem
         }
     }
     
-        public static void SaveClockMAnager(Manager_Clock clockManager)
+        public static void SaveClockManager(Manager_Clock clockManager)
     {
         // we first arrange the formatter
         BinaryFormatter binaryFormatter = new BinaryFormatter();

@@ -19,7 +19,7 @@ public static class ScreenHelper
     public static float originWidth = originHeight * ratio_16_9; //17.78
 
     // Returns the  height visible within Camera.
-    public static float GetScreenHight()
+    public static float GetScreenHeight()
     {
         // These values are computed once, when the class is first used, so a later resize or
         // camera change is not reflected.

@@ -68,8 +68,8 @@ public class Timer12 : MonoBehaviour
     {
         currentTime = System.DateTime.Now;
 
-        GameObject clockComponet = GameObject.Find("Manager_Clock");
-        clockManager = clockComponet.GetComponent<Manager_Clock>();
+        GameObject clockManagerObject = GameObject.Find("Manager_Clock");
+        clockManager = clockManagerObject.GetComponent<Manager_Clock>();
 
         if (isIphone)
         {
