@@ -129,17 +129,16 @@ public class CrabControl : MonoBehaviour
     // getEndPos
     private Vector3 GetEndPos()
     {
-        float dist = moveDistance;
         Vector3 endP = new Vector3(0, 0, 0);
         if(goLeft)
         {
             // z is forced to 0, so the crab must sit at z = 0 or the equality check in Update
             // never holds.
-            endP = new Vector3(initPos.x - dist, initPos.y, 0);
+            endP = new Vector3(initPos.x - moveDistance, initPos.y, 0);
         }
         else
         {
-            endP = new Vector3(initPos.x + dist, initPos.y, 0);
+            endP = new Vector3(initPos.x + moveDistance, initPos.y, 0);
         }
         return endP;
     }

@@ -209,8 +209,7 @@ public class Manager_Display : MonoBehaviour
     bool ClickOnDialogue()
     {
         bool mouseIsClicked = Input.GetMouseButtonDown(0);
-        bool isClicked = Camera.main.ScreenToWorldPoint(Input.mousePosition).y >= 0.5 && mouseIsClicked;
-        return isClicked;
+        return Camera.main.ScreenToWorldPoint(Input.mousePosition).y >= 0.5 && mouseIsClicked;
     }
 
 
