@@ -91,7 +91,7 @@ public class Manager_Light : MonoBehaviour
                 float grassBackgroundRGB = Mathf.Lerp(dayLightRGB, nightLightRGB, currentTime / lightChangePeriod);
                 grassSprite.color = new Color(grassBackgroundRGB, grassBackgroundRGB, grassBackgroundRGB, 1f);
 
-                // Exact float equality only holds once the lerp clamps at t >= 1, so the
+                // The finish check only holds once the lerp clamps at t >= 1, so the
                 // backgrounds swap and the timer resets at the end of the fade.
                 if (NightLightChangeFinish(grassBackgroundRGB))
                 {
